@@ -1,0 +1,16 @@
+using System.Collections;
+using System.Collections.Generic;
+using SolreVio;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class LauncherController : MonoBehaviour
+{
+	IEnumerator Start()
+	{
+		// Caps the frame rate, then waits three real seconds before loading the main scene.
+		Application.targetFrameRate = 30;
+		yield return new WaitForSecondsRealtime(3.0f);
+		UILoadingController.LoadScene("Main", Constants.GetLevelName(Constants.LevelNameIndex.main), false);
+	}
+}

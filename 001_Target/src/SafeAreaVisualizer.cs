@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// # Safe Area Visualizer
+/// </summary>
+public class SafeAreaVisualizer : MonoBehaviour
+{
+
+}
