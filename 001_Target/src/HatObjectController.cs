@@ -1,6 +1,5 @@
 using SolreVio;
 using UnityEngine;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Spawns a hat prefab and makes it follow the "jnt_hat" joint found among the parent's children.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine.SceneManagement;
-using UnityEndTime;
 using UnityEngine;
 
 public class LevelLoaderController : MonoBehaviour

@@ -1,4 +1,3 @@
-using SolreVio.ExtensionMethods;
 using UnityEngine;
 
 public class LevelSelectCameraController : MonoBehaviour

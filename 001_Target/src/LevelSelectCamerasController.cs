@@ -1,7 +1,5 @@
 using SolreVio;
 using SolreVio.SoundControl;
-using SolreVio.ExtensionMethods;
-using SolreVio.SoundControl_Music;
 using UnityEngine;
 
 public class LevelSelectCamerasController : MonoBehaviour

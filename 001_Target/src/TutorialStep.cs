@@ -12,7 +12,7 @@ public class TutorialStep
     public InputType requiredInput;
     public float completeDelay;
 
-    SoundControl.SoundPlayer soundPlayer;
+    SolreVio.SoundControl.SoundPlayer soundPlayer;
 
     /// <summary>
     /// Only the first voice line gets true; the later ones get false.

@@ -5,7 +5,7 @@ public class WorldObjectSoundController : MonoBehaviour
 {
     bool played;
 
-    public SoundControl.Sound sound;
+    public SolreVio.SoundControl.Sound sound;
     public int triggerAtDistance = 20;
     public TimerValue delay;
 
