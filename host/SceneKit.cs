@@ -59,7 +59,7 @@ public static class SceneKit
 					field.SetValue(target, Array.CreateInstance(t.GetElementType(), 0));
 				else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
 					field.SetValue(target, Activator.CreateInstance(t));
-				else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false))
+				else if (t.IsClass && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
 				{
 					object value = Activator.CreateInstance(t);
 					Fill(value);
