@@ -121,7 +121,7 @@ public static class Program
 		for (int i = 0; i <= 5; i++)
 			Press(start + direction * (Screen.width * 0.1f * i), true);
 
-		Vector3 end = start + direction * (Screen.width * 0.5f);
+		Vector3 end = start + direction * (Screen.width * 0.6f);
 		dragged.OfType<IEndDragHandler>().ToList().ForEach(d => d.OnEndDrag(new PointerEventData { position = end }));
 		Press(end, false);
 	}

@@ -141,10 +141,13 @@ public static partial class Scenes
 
 		world.worldObjects.Add(Obstacle("Rock", PathCoverage.dynamicCoverage, 0, 1, 0, 0, 3));
 		world.worldObjects.Add(Obstacle("Bird", PathCoverage.fullDynamicCoverage, 1, 0, 1, 1, 2));
-		world.worldObjects.Add(Obstacle("Log", PathCoverage.staticCoverage, 0, 0, 0, 1, 1));
+		world.worldObjects.Add(Obstacle("Log", PathCoverage.staticCoverage, 0, 0, 1, 1, 1));
 		world.worldObjects[2].worldObject.staticPathCoverage = new MultiBool.B2D9x9 { neutralLeft = true, neutralCenter = true, neutralRight = true };
 		world.worldObjects.Add(Obstacle("Gate", PathCoverage.staticCoverage, 1, 0, 0, 1, 1));
 		world.worldObjects[3].worldObject.staticPathCoverage = new MultiBool.B2D9x9 { topLeft = true, topCenter = true, topRight = true, neutralLeft = true, neutralRight = true };
+		// Gates only in the second sub-level.
+		world.worldObjects[3].inAllSubLevels = false;
+		world.worldObjects[3].subLevels.Add(1);
 	}
 
 	static WorldObject Obstacle(string name, PathCoverage coverage, int cooldownGroup, int cluster, int preventionGroup, int preventionTarget, int spawnChance)

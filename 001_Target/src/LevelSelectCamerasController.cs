@@ -108,6 +108,13 @@ public class LevelSelectCamerasController : MonoBehaviour
 
 	public void MoveRight()
 	{
+		// A swipe across the seam leaves level 0 at 11; turn it back to 1 so Right moves on.
+		if (levelViewingAngleSnap == 11)
+		{
+			levelViewingAngleSnap = 1;
+			levelViewingAngle = Mathf.Max(levelViewingAngle - 10, 1);
+			levelViewingAngleSnapTick = 1;
+		}
 		if (levelViewingAngleSnap < 10)
 		{
 			levelViewingAngleSnap++;

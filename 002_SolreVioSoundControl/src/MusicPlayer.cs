@@ -39,6 +39,12 @@ namespace SolreVio.SoundControl
 
 			SetTrackFadeTime (crossFadeTime);
 
+			// A replay with other layers fades them as SetLayerActive does.
+			if (this.track == track)
+			{
+				SetLayerActive (layerActive, crossFadeTime);
+			}
+
 			// Replaying the same track keeps the running clip and its current fade, so a repeated
 			// Play only retargets volumes instead of restarting the audio.
 			if (this.track != track)

@@ -99,8 +99,8 @@ namespace SolreVio.SoundControl
 			}
 
 			// Runs after the new track's players start, so the old ones fade out during the
-			// fade-in as a crossfade.
-			for (int i = 0; i < players.Count; i++)
+			// fade-in as a crossfade. Backwards: an instant stop removes the player at once.
+			for (int i = players.Count - 1; i >= 0; i--)
 			{
 				if (players[i].track != activeTrack)
 				{
@@ -190,7 +190,8 @@ namespace SolreVio.SoundControl
 			// fade out.
 			activeTrack = null;
 
-			for (int i = 0; i < players.Count; i++)
+			// Backwards: an instant stop removes the player at once.
+			for (int i = players.Count - 1; i >= 0; i--)
 			{
 				players[i].Stop (RemovePlayer, crossFadeTime);
 			}
