@@ -1,8 +1,7 @@
 /// <summary>
-/// A start chunk is laid once under the player when the run begins; normal chunks follow.
+/// The kind of a scenery chunk; the placement lays every chunk alike.
 /// </summary>
 public enum WorldChunkType
 {
-	normal,
-	start
+	normal
 }

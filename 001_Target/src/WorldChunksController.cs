@@ -44,9 +44,8 @@ public class WorldChunksController : MonoBehaviour
 
 		chunksRemaining = Random.Range(subLevels[activeSubLevel].minChunkLength, subLevels[activeSubLevel].maxChunkLength + 1);
 
-		// The first chunk, a start chunk if the level has one, is centred on the player.
+		// The first chunk is centred on the player.
 		nextZ = -chunkLength / 2;
-		LayChunk(levelChunks.Find(c => c.type == WorldChunkType.start) ?? GetRandomChunk());
 		FillAhead();
 	}
 
@@ -94,7 +93,7 @@ public class WorldChunksController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Weighted by spawnChance among this level's normal chunks of the active sub-level.
+	/// Weighted by spawnChance among this level's chunks of the active sub-level.
 	/// </summary>
 	WorldChunk GetRandomChunk()
 	{
@@ -102,7 +101,7 @@ public class WorldChunksController : MonoBehaviour
 
 		foreach (WorldChunk chunk in levelChunks)
 		{
-			if (chunk.type == WorldChunkType.normal && chunk.subLevel == activeSubLevel)
+			if (chunk.subLevel == activeSubLevel)
 			{
 				for (int i = 0; i < chunk.spawnChance; i++)
 					_options.Add(chunk);

@@ -13,7 +13,7 @@ namespace UnityEngine
 		static readonly Assembly s_stubs = typeof(Object).Assembly;
 		const BindingFlags Flags = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-		internal static Object Instantiate(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion rotation)
+		internal static Object Instantiate(Object original, Vector3? position, Quaternion rotation)
 		{
 			if (!(original is GameObject) && !(original is Component)) return CloneAsset(original);
 			GameObject src = original as GameObject ?? ((Component)original).gameObject;
@@ -25,8 +25,6 @@ namespace UnityEngine
 				copy = CopyTree(src, null, map);
 				copy.name = src.name + "(Clone)";
 				Transform t = copy.transform;
-				if (parent != null) t.SetParent(parent, false);
-				if (worldStays) { t.position = src.transform.position; t.rotation = src.transform.rotation; }
 				if (position.HasValue) { t.position = position.Value; t.rotation = rotation; }
 				foreach (var kv in map)
 					if (kv.Key is Component c && !(c is Transform)) CopyFields(c.GetType(), c, kv.Value, map, 0);

@@ -7,8 +7,6 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Object
 	{
 		static int s_nextId;
@@ -18,7 +16,6 @@ namespace UnityEngine
 
 		public virtual string name { get => m_name; set => m_name = value; }
 		public int GetInstanceID() => m_id != 0 ? m_id : (m_id = ++s_nextId);
-		public override string ToString() => m_destroyed ? "null" : name + " (" + GetType().FullName + ")";
 		public override int GetHashCode() => GetInstanceID();
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && m_destroyed;
 
@@ -32,7 +29,6 @@ namespace UnityEngine
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
-		public static implicit operator bool(Object o) => (object)o != null && !o.m_destroyed;
 
 		public static void Destroy(Object obj) => EngineLoop.QueueDestroy(obj);
 		public static void DontDestroyOnLoad(Object target)
@@ -50,16 +46,10 @@ namespace UnityEngine
 			EngineLoop.Refresh(go);
 		}
 
-		public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, false, null, default);
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false, null, default);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) => Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, default);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, null, false, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) => Cloner.Instantiate(original, parent, false, position, rotation);
+		public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, default);
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Cloner.Instantiate(original, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-		public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object => (T)Instantiate((Object)original, parent, instantiateInWorldSpace);
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)Instantiate((Object)original, position, rotation, parent);
 
 		// Live scene objects only: active GameObjects that are not prefabs, in creation order.
 		static IEnumerable<Object> FindAll(Type type)
@@ -87,7 +77,6 @@ namespace UnityEngine
 		internal bool m_activeSelf = true, m_destroying;
 		internal SceneData m_scene;  // meaningful on root objects
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, null) { }
 		public GameObject(string name, params Type[] components)
 		{
@@ -99,12 +88,10 @@ namespace UnityEngine
 		}
 
 		public Transform transform => (Transform)m_components[0];
-		public GameObject gameObject => this;
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
 		public bool activeSelf => m_activeSelf;
 		public bool activeInHierarchy { get { Transform p = transform.m_parent; return m_activeSelf && (p == null || p.m_gameObject.activeInHierarchy); } }
-		public Scene scene => new Scene(transform.root.gameObject.m_scene);
 		internal bool IsPrefab => transform.root.gameObject.m_scene == SceneManager.s_prefab;
 
 		public void SetActive(bool value)
@@ -120,8 +107,7 @@ namespace UnityEngine
 			if (typeof(Transform).IsAssignableFrom(type))
 				return type == typeof(RectTransform) && !(transform is RectTransform) ? ReplaceTransform() : null;
 			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type r in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (r != null && GetComponent(r) == null) AddComponent(r);
+				if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.m_gameObject = this;
 			m_components.Add(c);
@@ -150,8 +136,6 @@ namespace UnityEngine
 			return null;
 		}
 		public T GetComponent<T>() => GetComponent(typeof(T)) is T t ? t : default;
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
-		public T[] GetComponents<T>() => Collect<T>(this, false, true, false);
 		public T GetComponentInChildren<T>(bool includeInactive = false) { T[] a = Collect<T>(this, true, includeInactive, true); return a.Length > 0 ? a[0] : default; }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => Collect<T>(this, true, includeInactive, false);
 		public T GetComponentInParent<T>(bool includeInactive = false)
@@ -176,9 +160,7 @@ namespace UnityEngine
 		}
 
 		// Calls the named method (any access, no argument or one) on every component.
-		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName)
 		{
 			bool received = false;
 			if (activeInHierarchy)
@@ -187,9 +169,9 @@ namespace UnityEngine
 					MethodInfo m = Messages.FindSend(c.GetType(), methodName);
 					if (m == null) continue;
 					received = true;
-					m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
+					m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new object[] { null }, null);
 				}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 	}
@@ -199,18 +181,12 @@ namespace UnityEngine
 		internal GameObject m_gameObject;
 		public GameObject gameObject => m_gameObject;
 		public Transform transform => m_gameObject.transform;
-		public override string name { get => m_gameObject != null ? m_gameObject.name : base.name; set { if (m_gameObject != null) m_gameObject.name = value; else base.name = value; } }
-		public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
-		public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
+		public override string name { get => m_gameObject != null ? m_gameObject.name : base.name; }
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-		public bool TryGetComponent<T>(out T component) => m_gameObject.TryGetComponent(out component);
-		public T[] GetComponents<T>() => m_gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_gameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>(bool includeInactive = false) => m_gameObject.GetComponentInParent<T>(includeInactive);
 		public void SendMessage(string methodName) => m_gameObject.SendMessage(methodName);
-		public void SendMessage(string methodName, SendMessageOptions options) => m_gameObject.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver) => m_gameObject.SendMessage(methodName, value, options);
 	}
 
 	public class Behaviour : Component
@@ -236,13 +212,6 @@ namespace UnityEngine
 			}
 			return Coroutine.Start(this, routine);
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_owner == this) routine.Stop(); }
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (Coroutine c in m_coroutines.ToArray()) if (c.m_routine == routine) c.Stop();
-		}
-		public void StopAllCoroutines() { foreach (Coroutine c in m_coroutines.ToArray()) c.Stop(); }
-		public static void print(object message) => Debug.Log(message);
 	}
 
 	public class ScriptableObject : Object
@@ -259,10 +228,6 @@ namespace UnityEngine
 
 	public static class Resources
 	{
-		static readonly Dictionary<string, Object> s_assets = new Dictionary<string, Object>();
-		// Stand-in only: what Load returns for this path.
-		public static void Register(string path, Object asset) => s_assets[path] = asset;
-		public static Object Load(string path) => s_assets.TryGetValue(path, out Object o) && o ? o : null;
-		public static T Load<T>(string path) where T : Object => Load(path) as T;
+		public static T Load<T>(string path) where T : Object => null;
 	}
 }

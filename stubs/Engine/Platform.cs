@@ -13,10 +13,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float time => (float)s_time;
-		public static float unscaledTime => (float)s_unscaledTime;
-		public static float realtimeSinceStartup => (float)s_unscaledTime;
-		public static int frameCount => EngineLoop.frameCount;
 
 		internal static void Advance(float dt)
 		{
@@ -39,8 +35,6 @@ namespace UnityEngine
 		static bool s_held, s_down, s_up;
 
 		public static Vector3 mousePosition => simulatedMousePosition;
-		public static int touchCount => 0;
-		public static bool GetMouseButton(int button) => button == 0 && s_held;
 		public static bool GetMouseButtonDown(int button) => button == 0 && s_down;
 		public static bool GetMouseButtonUp(int button) => button == 0 && s_up;
 
@@ -68,7 +62,6 @@ namespace UnityEngine
 		public static bool isPlaying => true;
 		public static int targetFrameRate { get; set; } = -1;
 		public static void OpenURL(string url) => Console.WriteLine("[url] " + url);
-		public static void Quit() { }
 		public static string persistentDataPath
 		{
 			get
@@ -126,9 +119,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) => Prefs.TryGetValue(key, out object v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0f) => Prefs.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => Prefs.TryGetValue(key, out object v) && v is string s ? s : defaultValue;
-		public static bool HasKey(string key) => Prefs.ContainsKey(key);
-		public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
 		public static void Save()
 		{
 			var sb = new StringBuilder();
@@ -154,24 +144,16 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) => Console.WriteLine(message);
-		public static void Log(object message, Object context) => Console.WriteLine(message);
-		public static void LogWarning(object message) => Console.WriteLine(message);
-		public static void LogWarning(object message, Object context) => Console.WriteLine(message);
 		public static void LogError(object message) => Console.WriteLine(message);
-		public static void LogError(object message, Object context) => Console.WriteLine(message);
-		public static void LogException(Exception exception) => Console.WriteLine(exception);
 	}
 
 	// Editor drawing: does nothing.
 	public static class Gizmos
 	{
-		public static Color color { get; set; } = Color.white;
+		public static Color color { set { } }
 		public static void DrawLine(Vector3 from, Vector3 to) { }
 		public static void DrawRay(Vector3 from, Vector3 direction) { }
 		public static void DrawCube(Vector3 center, Vector3 size) { }
-		public static void DrawWireCube(Vector3 center, Vector3 size) { }
-		public static void DrawSphere(Vector3 center, float radius) { }
 		public static void DrawWireSphere(Vector3 center, float radius) { }
 	}
 }

@@ -217,7 +217,6 @@ namespace UnityEngine
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress => isDone ? 1f : 0f;
 	}
 
 	// Resumes after Update: yield null next frame, WaitForSeconds on scaled time, WaitForSecondsRealtime on unscaled time,

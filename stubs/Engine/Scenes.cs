@@ -12,15 +12,6 @@ namespace UnityEngine.SceneManagement
 		internal SceneData(string name) { this.name = name; }
 	}
 
-	public struct Scene
-	{
-		internal readonly SceneData m_data;
-		internal Scene(SceneData data) { m_data = data; }
-		public string name => m_data?.name;
-		public bool isLoaded => m_data != null && SceneManager.s_loaded.Contains(m_data);
-		public bool IsValid() => m_data != null;
-	}
-
 	public static class SceneManager
 	{
 		static readonly Dictionary<string, Action> s_setups = new Dictionary<string, Action>();
@@ -36,8 +27,6 @@ namespace UnityEngine.SceneManagement
 		public static void RegisterScene(string name, Action build) => s_setups[name] = build;
 		// Stand-in only: loaded scenes in load order.
 		public static List<string> GetLoadedSceneNames() => s_loaded.ConvertAll(s => s.name);
-
-		public static Scene GetActiveScene() => new Scene(s_active ?? s_untitled);
 
 		public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
 		{

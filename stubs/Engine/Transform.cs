@@ -16,33 +16,9 @@ namespace UnityEngine
 
 		public Transform parent { get => m_parent; set => SetParent(value, true); }
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
-		public int childCount => m_children.Count;
 		public Transform GetChild(int index) => m_children[index];
 		public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
-		public int GetSiblingIndex() => m_parent != null ? m_parent.m_children.IndexOf(this) : 0;
-		public void SetSiblingIndex(int index)
-		{
-			if (m_parent == null) return;
-			List<Transform> l = m_parent.m_children;
-			l.Remove(this);
-			l.Insert(Mathf.Clamp(index, 0, l.Count), this);
-		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public Transform Find(string n)
-		{
-			Transform t = this;
-			foreach (string part in n.Split('/'))
-			{
-				Transform next = null;
-				foreach (Transform c in t.m_children) if (c.name == part) { next = c; break; }
-				if (next == null) return null;
-				t = next;
-			}
-			return t;
-		}
 
-		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
 		{
 			if ((object)p != null && p.m_destroyed) p = null;
@@ -67,7 +43,6 @@ namespace UnityEngine
 		static Vector3 Div(Vector3 a, Vector3 s) => new Vector3(s.x == 0f ? 0f : a.x / s.x, s.y == 0f ? 0f : a.y / s.y, s.z == 0f ? 0f : a.z / s.z);
 
 		public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
-		public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
 		public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
 		public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => m_localRotation = Quaternion.Euler(value); }
 
@@ -83,16 +58,12 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 		public Vector3 lossyScale => m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale);
-		public Vector3 forward => rotation * Vector3.forward;
-		public Vector3 up => rotation * Vector3.up;
-		public Vector3 right => rotation * Vector3.right;
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 		public Vector3 InverseTransformPoint(Vector3 p) => Div(Quaternion.Inverse(rotation) * (p - position), lossyScale);
 
 		// Local space, as Unity's default Space.Self.
 		public void Rotate(float xAngle, float yAngle, float zAngle) => m_localRotation = Quaternion.Normalize(m_localRotation * Quaternion.Euler(xAngle, yAngle, zAngle));
-		public void Rotate(Vector3 eulers) => Rotate(eulers.x, eulers.y, eulers.z);
 	}
 
 	public sealed class RectTransform : Transform

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum LeanTweenType { notUsed, linear, easeInSine, easeOutSine, easeInOutSine, easeOutCubic, easeInBack, easeOutBack, easeOutBounce, easeOutElastic }
+public enum LeanTweenType { linear, easeInSine, easeOutSine, easeInOutSine, easeOutCubic, easeInBack, easeOutBack, easeOutBounce, easeOutElastic }
 
 // One tween: a value (a float in x, or a Vector3) read and written through its target.
 public class LTDescr
@@ -119,12 +119,6 @@ public static class LeanTween
 	{
 		Transform tr = go.transform;
 		return Add(go, go, time, X(to), () => X(tr.position.x), v => { Vector3 p = tr.position; p.x = v.x; tr.position = p; });
-	}
-
-	public static LTDescr moveY(GameObject go, float to, float time)
-	{
-		Transform tr = go.transform;
-		return Add(go, go, time, X(to), () => X(tr.position.y), v => { Vector3 p = tr.position; p.y = v.x; tr.position = p; });
 	}
 
 	public static LTDescr moveLocalX(GameObject go, float to, float time)
