@@ -1,7 +1,6 @@
 // The scene setups (scenes are not files here): each builds the objects of one scene the code loads, with
 // the project's components, their scene values and the buttons joined to the handlers a scene joins them to.
 using System.Collections.Generic;
-using SolreVio;
 using SolreVio.SoundControl;
 using UnityEngine;
 using UnityEngine.SceneManagement;

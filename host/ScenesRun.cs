@@ -1,7 +1,6 @@
 // The scene setups of a run: LevelGenerator (the runner), Level0-Level9 (what the level loader adds) and
 // GameOver (added over the level when the player is hit).
 using System.Collections.Generic;
-using SolreVio;
 using SolreVio.SoundControl;
 using UnityEngine;
 using UnityEngine.UI;
