@@ -116,24 +116,22 @@ public static class SceneKit
 		return new Sprite { name = name };
 	}
 
-	public static AudioClip Clip(string name, float seconds = 1f)
+	public static AudioClip Clip(string name, float seconds)
 	{
 		return AudioClip.Create(name, (int) (44100 * seconds), 1, 44100, false);
 	}
 
-	public static Sound Sound(string name, AudioMixerGroup output = null)
+	public static Sound Sound(string name)
 	{
 		Sound sound = new Sound();
 		sound.clips = new List<AudioClip> { Clip(name, 0.5f) };
-		sound.output = output;
 		return sound;
 	}
 
-	public static VoiceLine Voice(string name, int voiceIndex = 0, float seconds = 2f)
+	public static VoiceLine Voice(string name)
 	{
 		VoiceLine line = new VoiceLine();
-		line.voiceIndex = voiceIndex;
-		line.clips = new List<AudioClip> { Clip(name, seconds) };
+		line.clips = new List<AudioClip> { Clip(name, 2f) };
 		return line;
 	}
 
@@ -153,30 +151,26 @@ public static class SceneKit
 		return target;
 	}
 
-	public static MusicTrack Track(string name, int depth, AudioMixerGroup output = null)
+	public static MusicTrack Track(string name, int depth)
 	{
 		MusicTrack track = ScriptableObject.CreateInstance<MusicTrack>();
 		track.name = name;
 		Set(track, "_depth", depth);
 		Set(track, "_musicClip", Clip(name, 30f));
-		Set(track, "_output", output);
 		Set(track, "_musicLayers", new List<AudioClip>());
 		Set(track, "_defaultActiveLayers", new List<bool>());
 		return track;
 	}
 
 	/// <summary>
-	/// The voices of a scene: one VoiceController (with its AudioSource) per voice index.
+	/// The voices of a scene: Krokobill's, voice index 0, the one every line here uses.
 	/// </summary>
-	public static MainVoiceController Voices(int count = 3)
+	public static MainVoiceController Voices()
 	{
 		MainVoiceController main = Obj<MainVoiceController>("Voices");
-		for (int i = 0; i < count; i++)
-		{
-			GameObject voice = Obj("Voice" + i, main.transform);
-			voice.AddComponent<AudioSource>().playOnAwake = false;
-			main.controllers.Add(Add<VoiceController>(voice));
-		}
+		GameObject voice = Obj("Voice0", main.transform);
+		voice.AddComponent<AudioSource>().playOnAwake = false;
+		main.controllers.Add(Add<VoiceController>(voice));
 		return main;
 	}
 }

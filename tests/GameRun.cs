@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,14 @@ public static class GameRun
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Launcher");
 		if (toMainMenu)
 			Do("wait 4.5");
+	}
+
+	/// <summary>
+	/// Whether an AudioSource is playing the clip of that name now.
+	/// </summary>
+	public static bool Playing(string clip)
+	{
+		return UnityEngine.Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip != null && a.clip.name == clip);
 	}
 
 	/// <summary>

@@ -8,7 +8,6 @@ using Xunit;
 
 public class MenuTests
 {
-	static bool Playing(string clip) => UnityEngine.Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip != null && a.clip.name == clip);
 
 	static GameObject Find(string name) => UnityEngine.Object.FindObjectsOfType<Transform>().First(t => t.name == name).gameObject;
 
@@ -49,17 +48,17 @@ public class MenuTests
 	{
 		GameRun.Start();
 		CanvasGroup menu = Find("ContainerMain").GetComponent<CanvasGroup>();
-		Assert.True(Playing("MenuStart") && !Playing("MenuLoop") && menu.alpha == 0);
+		Assert.True(GameRun.Playing("MenuStart") && !GameRun.Playing("MenuLoop") && menu.alpha == 0);
 		GameRun.Do("wait 1.5");
-		Assert.False(Playing("MenuLoop"));
+		Assert.False(GameRun.Playing("MenuLoop"));
 		GameRun.Do("wait 0.5");
-		Assert.True(Playing("MenuLoop"));
+		Assert.True(GameRun.Playing("MenuLoop"));
 		Assert.Equal("no active button named 'Play'", GameRun.Do("wait 1.9", "tap Play"));
 		GameRun.Do("wait 0.4", "tap Info", "wait 0.5");
-		Assert.False(Playing("HelloKB"));
+		Assert.False(GameRun.Playing("HelloKB"));
 		Assert.True(Find("BoxInfo").activeSelf);
 		GameRun.Do("wait 0.5");
-		Assert.True(Playing("HelloKB") && menu.alpha == 1);
+		Assert.True(GameRun.Playing("HelloKB") && menu.alpha == 1);
 		Assert.Contains("[leaderboard] all", Printed("tap Scores"));
 		Assert.Contains("TextTitle: Werelden", GameRun.Do("tap Play", "wait 0.3"));
 		Assert.StartsWith("scenes: LevelSelect", GameRun.Do("wait 1"));
@@ -85,9 +84,9 @@ public class MenuTests
 		Assert.False(box.activeSelf);
 
 		GameRun.Do("tap Play", "wait 1.5", "tap Back", "wait 1.1");
-		Assert.True(Playing("MenuLoop") && !Playing("MenuStart") && !Playing("Hello"));
+		Assert.True(GameRun.Playing("MenuLoop") && !GameRun.Playing("MenuStart") && !GameRun.Playing("Hello"));
 		GameRun.Do("wait 0.6");
-		Assert.True(Playing("Hello"));
+		Assert.True(GameRun.Playing("Hello"));
 		Assert.Contains("Winkel", GameRun.Do("tap Shop", "wait 0.3"));
 	}
 
@@ -109,7 +108,7 @@ public class MenuTests
 
 		string tick = Printed("tap Right", "wait 0.2");
 		Assert.Single(tick.Split("[haptic] selection")[1..]);
-		Assert.True(Playing("Swipe"));
+		Assert.True(GameRun.Playing("Swipe"));
 		string locked = GameRun.Do("wait 1");
 		Assert.Contains("TextConfirm: Ontgrendelen", locked);
 		Assert.DoesNotContain("TextLevelname", locked);

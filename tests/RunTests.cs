@@ -26,7 +26,6 @@ public class RunTests
 		return o;
 	}
 
-	static bool Playing(string clip) => Object.FindObjectsOfType<AudioSource>().Any(s => s.isPlaying && s.clip.name == clip);
 
 	[Fact]
 	public void PlayALevelSwipingThroughLanesAndHeightsWhileCoinsCountAndTheWorldScrolls()
@@ -132,7 +131,7 @@ public class RunTests
 
 		Assert.StartsWith("scenes: LevelGenerator, Level0, GameOver", GameRun.Do("wait 1.5"));
 		GameRun.Do("wait 1.5");
-		Assert.True(Playing("NewHighScore"));
+		Assert.True(GameRun.Playing("NewHighScore"));
 		Assert.Contains("TextScore: 10", GameRun.Do("wait 1"));
 		Assert.Contains("TextDistance: " + distance + "\n", GameRun.Do("wait 3"));
 		Assert.True(SceneKit.GameMixer.GetFloat("GameplayVolume", out float volume) && volume == -80);
@@ -175,7 +174,7 @@ public class RunTests
 		Assert.False(PlayerController.INSTANCE.playerState.highscoreAchieved);
 		SaveDataController.Load();
 		Assert.Equal(1000, SaveDataController.levelHighscores[0]);
-		Assert.True(Playing("GameOver"));
+		Assert.True(GameRun.Playing("GameOver"));
 
 		Assert.Equal("scenes: LevelGenerator, Level0", GameRun.Do("tap Restart", "wait 2").Split('\n')[0]);
 		Assert.True(SceneKit.GameMixer.GetFloat("GameplayVolume", out float volume) && volume == 0);
@@ -240,9 +239,9 @@ public class RunTests
 		Assert.Equal("BirdHigh", bird.GetComponent<WorldObjectHeightSkinController>().meshRender.material.name);
 		Assert.Equal(bird.transform.localPosition.z * 0.5f, bird.GetComponent<WorldObjectTowardController>().target.localPosition.z, 3);
 		Assert.Equal(Color.yellow, coin.GetComponentInChildren<ParticleSystem>().main.startColor.color);
-		Assert.False(Playing("RockWhoosh"));
+		Assert.False(GameRun.Playing("RockWhoosh"));
 		GameRun.Do("wait 0.5");
-		Assert.True(Playing("RockWhoosh"));
+		Assert.True(GameRun.Playing("RockWhoosh"));
 
 		GameObject hudBar = Object.FindObjectOfType<UIGamePlayController>().imageScoreBg.gameObject;
 		LeanTweenAddons.Shake(hudBar, 10, 0.1f, 2);

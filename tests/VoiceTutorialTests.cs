@@ -7,7 +7,6 @@ public class VoiceTutorialTests
 {
 	static string Voice0 => MainVoiceController.instance.controllers[0].GetComponent<AudioSource>().clip?.name;
 
-	static bool Playing(string clip) => Object.FindObjectsOfType<AudioSource>().Any(s => s.isPlaying && s.clip.name == clip);
 
 	static bool Arrow(InputType input) => TutorialController.instance.steps.Find(s => s.requiredInput == input).targetArrow.gameObject.activeSelf;
 
@@ -80,7 +79,7 @@ public class VoiceTutorialTests
 		Assert.Equal(closed, jaw.localEulerAngles.z, 1);
 
 		GameRun.Do("anim LeftFootStep", "anim RightFootStep", "anim SwimSploosh");
-		Assert.True(Playing("LeftFoot") && Playing("RightFoot") && Playing("SwimSploosh"));
+		Assert.True(GameRun.Playing("LeftFoot") && GameRun.Playing("RightFoot") && GameRun.Playing("SwimSploosh"));
 		GameRun.Do("anim FirstDive");
 		ParticleWaterController splash = Object.FindObjectOfType<ParticleWaterController>();
 		Assert.Equal(Color.blue, splash.GetComponent<ParticleSystem>().main.startColor.color);
