@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.SocialPlatforms;
+using UnityEngine.SocialPlatforms.GameCenter;
 
 /// <summary>
 /// Opens the sign-in service's leaderboards: one for all levels and one per level.
@@ -25,6 +27,6 @@ public class SocialController
 	public void OpenHighscores(int level)
 	{
 		// Each level has its own board, "level0" to "level9".
-		Social.ShowLeaderboardUI("level" + level);
+		GameCenterPlatform.ShowLeaderboardUI("level" + level, TimeScope.AllTime);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in (stubs/): Unity's Social, the phone's sign-in/leaderboard service: a plain stand-in that records and prints the board asked for.
+// Stand-in (stubs/): Unity's Social and GameCenterPlatform, the phone's sign-in/leaderboard service: a plain stand-in that records and prints the board asked for.
 using System;
 
 namespace UnityEngine
@@ -9,12 +9,24 @@ namespace UnityEngine
 		public static string lastLeaderboard;
 
 		public static void ShowLeaderboardUI() { Show("all"); }
-		public static void ShowLeaderboardUI(string leaderboardID) { Show(leaderboardID); }
 
-		static void Show(string id)
+		internal static void Show(string id)
 		{
 			lastLeaderboard = id;
 			Console.WriteLine("[leaderboard] " + id);
 		}
+	}
+}
+
+namespace UnityEngine.SocialPlatforms
+{
+	public enum TimeScope { AllTime }
+}
+
+namespace UnityEngine.SocialPlatforms.GameCenter
+{
+	public class GameCenterPlatform
+	{
+		public static void ShowLeaderboardUI(string leaderboardID, TimeScope timeScope) { Social.Show(leaderboardID); }
 	}
 }
