@@ -88,17 +88,45 @@ public static class Program
 		return Show();
 	}
 
+	/// <summary>
+	/// Only a button a person could touch: on screen, and in the topmost open overlay scene where one is open.
+	/// </summary>
 	static Button FindButton(string name)
 	{
-		return UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable && b.isActiveAndEnabled && Visible(b));
+		Transform overlay = TopOverlay();
+		return UnityEngine.Object.FindObjectsOfType<Button>().FirstOrDefault(b => b.name == name && b.interactable && b.isActiveAndEnabled && Visible(b) && (overlay == null || b.transform.root == overlay));
 	}
 
 	/// <summary>
-	/// Shrunk to nothing (as the dialog's unused option buttons are) counts as not on screen.
+	/// The root of the topmost open overlay scene (Loading, Dialog or CodeKeyboard), whose full-screen
+	/// background takes the touches meant for what lies under it.
+	/// </summary>
+	static Transform TopOverlay()
+	{
+		MonoBehaviour top = UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().LastOrDefault(b => b is UILoadingController || b is UIDialogController || b is UICodeKeyboardController);
+		return top == null ? null : top.transform.root;
+	}
+
+	/// <summary>
+	/// Shrunk to nothing (as the dialog's unused option buttons are), or placed outside its canvas, counts as
+	/// not on screen. The place is the anchored and local positions summed up to the canvas.
 	/// </summary>
 	static bool Visible(Component component)
 	{
-		return component.transform.lossyScale.x != 0;
+		if (component.transform.lossyScale.x == 0)
+			return false;
+
+		Vector3 place = Vector3.zero;
+		for (Transform t = component.transform; t != null; t = t.parent)
+		{
+			if (t.GetComponent<Canvas>() != null)
+			{
+				Vector2 size = ((RectTransform) t).sizeDelta;
+				return Mathf.Abs(place.x) <= size.x / 2 && Mathf.Abs(place.y) <= size.y / 2;
+			}
+			place += t.localPosition + (t is RectTransform rect ? (Vector3) rect.anchoredPosition : Vector3.zero);
+		}
+		return true;
 	}
 
 	static void Press(Vector3 position, bool down)
@@ -127,7 +155,7 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The loaded scenes, the visible texts and, in a run, the player's coins, distance and lanes.
+	/// The loaded scenes, the texts on screen and, in a run, the player's coins, distance and lanes.
 	/// </summary>
 	public static string Show()
 	{

@@ -91,6 +91,22 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void NamedTapsReachOnlyTheTopOverlayAndShowListsOnlyWhatLiesInsideItsCanvas()
+	{
+		GameRun.Start();
+		string page = GameRun.Do("wait 5", "tap Info", "swipe left", "wait 1");
+		Assert.Contains("PageText1", page);
+		Assert.DoesNotContain("PageText0", page);
+		Assert.DoesNotContain("PageText2", page);
+
+		GameRun.Do("tap InfoContinue", "wait 1", "tap Play", "wait 1.5", "tap Right", "wait 1", "tap Play", "wait 0.6");
+		Assert.Equal("no active button named 'Back'", GameRun.Do("tap Back"));
+		GameRun.Do("tap Cancel", "wait 0.6", "tap Left", "wait 1", "tap Play");
+		Assert.Equal("no active button named 'Back'", GameRun.Do("tap Back"));
+		Assert.StartsWith("scenes: LevelGenerator, Level0", GameRun.Do("wait 2"));
+	}
+
+	[Fact]
 	public void LevelSelectCarouselFollowsButtonsAndSwipes()
 	{
 		GameRun.Start();

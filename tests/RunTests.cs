@@ -129,11 +129,14 @@ public class RunTests
 		Assert.Equal(10, SaveDataController.coins);
 		Assert.Equal(distance, SaveDataController.levelHighscores[0]);
 
-		Assert.StartsWith("scenes: LevelGenerator, Level0, GameOver", GameRun.Do("wait 1.5"));
+		string gameOver = GameRun.Do("wait 1.5");
+		Assert.StartsWith("scenes: LevelGenerator, Level0, GameOver", gameOver);
+		Assert.DoesNotContain("TextCoins", gameOver);
+		Assert.Equal("no active button named 'Pause'", GameRun.Do("tap Pause"));
 		GameRun.Do("wait 1.5");
 		Assert.True(GameRun.Playing("NewHighScore"));
 		Assert.Contains("TextScore: 10", GameRun.Do("wait 1"));
-		Assert.Contains("TextDistance: " + distance + "\n", GameRun.Do("wait 3"));
+		Assert.Contains("TextDistance: " + (int) PlayerController.INSTANCE.playerState.distance + "\n", GameRun.Do("wait 3"));
 		Assert.True(SceneKit.GameMixer.GetFloat("GameplayVolume", out float volume) && volume == -80);
 		GameOverSpinFXController spin = Object.FindObjectOfType<GameOverSpinFXController>();
 		Assert.True(spin.pivot.localScale.x > 0.99f && spin.pivot.localEulerAngles.z != 0 && spin.solidSprite.color.a > 0.59f);
