@@ -168,7 +168,12 @@ public class MenuTests
 		Assert.Contains("TextOption2: C", options);
 		Assert.True(Find("Helper").activeSelf);
 		Assert.Empty(answers);
+		// The touch on the button ends in a mouse-up, which must not also tap past "Klaar".
+		Input.simulatedMouseButton = true;
+		GameRun.Do("wait 0.04");
+		Input.simulatedMouseButton = false;
 		Assert.Contains("TextCharacter: Klaar", GameRun.Do("tap Option2"));
+		Assert.Equal(new[] { 2 }, answers);
 		Assert.True(Find("Sad").activeSelf);
 		GameRun.Do("wait 1.1", "tap", "wait 0.6");
 		Assert.Equal(new[] { 2, -1 }, answers);

@@ -79,6 +79,9 @@ public class ShopAndCodeTests
 		string bought = GameRun.Do("tap Option0", "wait 0.6");
 		Assert.Contains("TextCoins: 100", bought);
 		Assert.Contains("TextSelect: Actief", bought);
+		// On a character without a hat joint the preview shows no hat and the shop goes on.
+		SceneKit.Obj<HatObjectController>("Hat", SceneKit.Obj("Bare").transform);
+		Assert.Contains("TextHatName: Bowler", GameRun.Do("tap Next"));
 
 		GameRun.Start(keepSave: true);
 		Assert.Equal("100 1 [0,1]", $"{SaveDataController.coins} {SaveDataController.activeHatId} [{string.Join(",", SaveDataController.purchasedHatIds)}]");

@@ -110,6 +110,9 @@ public class HatObjectController : MonoBehaviour
 
 		void DoAnimBounce()
 	{
+		if (!hasJoint)
+			return;
+
 		// Slides in from ten times the offset on the opposite side and bounces into place,
 		// ignoring time scale.
 		LeanTween.moveLocalX(containerTranslation.gameObject, fixedPosition.x , 1f).setFrom(fixedPosition.x * -10f).setEase(LeanTweenType.easeOutBounce).setIgnoreTimeScale(true);

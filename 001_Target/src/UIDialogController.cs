@@ -145,6 +145,8 @@ public class UIDialogController : MonoBehaviour {
     ///// onclick methodes /////
 
     public void OnClickOption(int index) {
+        // The button's own mouse-up must not also tap past the next dialog.
+        activeTimer = 0f;
         OnTab(index);
     }
 

@@ -94,8 +94,7 @@ public class UIGameOverController : MonoBehaviour {
     void StartScores() {
         moveScores = true;
 
-        // This runs without a null check on PlayerController.INSTANCE, unlike Show.
-        if (PlayerController.INSTANCE.playerState.highscoreAchieved) {
+        if (PlayerController.INSTANCE != null && PlayerController.INSTANCE.playerState.highscoreAchieved) {
             voiceLineNewHighScore.PlayVoiceLine();
         }
         else {

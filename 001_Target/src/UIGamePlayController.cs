@@ -87,9 +87,13 @@ public class UIGamePlayController : MonoBehaviour {
         // decay depends on frame rate.
         coinsScale -= (coinsScale - 1f) / 10f;
         coinsRotation -= coinsRotation / 10f;
+        distanceScale -= (distanceScale - 1f) / 10f;
+        distanceRotation -= distanceRotation / 10f;
 
         textCoins.transform.localScale = Vector3.one * coinsScale;
         textCoins.transform.localEulerAngles = new Vector3(0f, 0f, coinsRotation);
+        textDistance.transform.localScale = Vector3.one * distanceScale;
+        textDistance.transform.localEulerAngles = new Vector3(0f, 0f, distanceRotation);
     }
 
     void UpdateShowBars() {

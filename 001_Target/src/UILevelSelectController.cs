@@ -27,6 +27,8 @@ public class UILevelSelectController : MonoBehaviour
 	public VoiceLine voiceLineKeypadCorrect;
 	public VoiceLine voiceLinePlay;
 
+	int shownLevel = -1;
+
 	void Awake(){
 		buttonL.onClick.AddListener(OnClickLeft);
 		buttonR.onClick.AddListener(OnClickRight);
@@ -98,7 +100,7 @@ public class UILevelSelectController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Polls every frame but only rebuilds the display when the shown level name changes.
+	/// Polls every frame but only rebuilds the display when the level in view or its shown name changes.
 	/// </summary>
 	void Update(){
 		int level = LevelSelectCamerasController.GetViewingLevel();
@@ -107,7 +109,8 @@ public class UILevelSelectController : MonoBehaviour
 		// Locked levels show an empty name, so unlocking a level changes the text and triggers the
 		// refresh even when the view has not moved.
 		string newText = unlocked ? Constants.LEVELNAMES[level] : string.Empty;
-		if(textLevelname.text != newText){
+		if(textLevelname.text != newText || level != shownLevel){
+			shownLevel = level;
 			// Cancel running tweens first so a fast switch between levels does not leave old
 			// animations fighting the new ones.
 			LeanTween.cancel(textLevelname.gameObject);

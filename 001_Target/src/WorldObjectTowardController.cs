@@ -21,6 +21,8 @@ public class WorldObjectTowardController : MonoBehaviour
     {
         Vector3 _localPos = target.localPosition;
         float _delta = transform.localPosition.z * mutliplier;
+        if (blockNegative)
+            _delta = Mathf.Max(_delta, 0f);
         _localPos.z = originalPosition.z + _delta;
         target.localPosition = _localPos;
     }

@@ -367,9 +367,9 @@ public class WorldObjectsController : MonoBehaviour
             {
                 // Prevention
                 bool preventSpawn = false;
-                // preventionGroupId 0 means none, so only objects with a group are checked against
-                // every group targeting them.
-                if (worldObject.preventionGroupId > 0)
+                // preventionTargetId 0 means none, so only targeted objects are checked against
+                // every group listing them.
+                if (worldObject.preventionTargetId > 0)
                 {
                     for (int i = 0; i < preventionGroups.Length; i++)
                     {
