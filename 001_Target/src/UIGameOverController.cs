@@ -142,18 +142,18 @@ public class UIGameOverController : MonoBehaviour {
     }
 
     float SetY(RectTransform trf, float y) {
-        Vector3 puppetPosition = trf.anchoredPosition;
-        float oldY = puppetPosition.y;
-        puppetPosition.y = y;
-        trf.anchoredPosition = puppetPosition;
+        Vector3 position = trf.anchoredPosition;
+        float oldY = position.y;
+        position.y = y;
+        trf.anchoredPosition = position;
         return oldY;
     }
 
     float SetX(RectTransform trf, float x) {
-        Vector3 puppetPosition = trf.anchoredPosition;
-        float oldX = puppetPosition.x;
-        puppetPosition.x = x;
-        trf.anchoredPosition = puppetPosition;
+        Vector3 position = trf.anchoredPosition;
+        float oldX = position.x;
+        position.x = x;
+        trf.anchoredPosition = position;
         return oldX;
     }
 
@@ -165,8 +165,7 @@ public class UIGameOverController : MonoBehaviour {
         }
         completed = true;
 
-        // 12 and 11 are indexes into LEVELNAMES that supply the loading-screen name.
-        LoadScene("LevelSelect", 12);
+        LoadScene("LevelSelect", (int) Constants.LevelNameIndex.levelSelect);
     }
 
     public void RestartButton() {
@@ -184,7 +183,7 @@ public class UIGameOverController : MonoBehaviour {
         }
         completed = true;
 
-        LoadScene("Customizer", 11);
+        LoadScene("Customizer", (int) Constants.LevelNameIndex.customizer);
     }
 
     void LoadScene(string sceneName, int index) {

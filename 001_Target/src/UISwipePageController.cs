@@ -38,9 +38,9 @@ public class UISwipePageController : MonoBehaviour, IBeginDragHandler, IEndDragH
 
 		if(!isDragging){
 			Vector2 pos = scrollRect.content.anchoredPosition;
-			float currentX = pages[0].anchoredPosition.x;
+			float firstPageX = pages[0].anchoredPosition.x;
 			// Target is measured relative to the first page, so content offset is zero on page 0.
-			float targetX = pages[this.index].anchoredPosition.x - currentX;
+			float targetX = pages[this.index].anchoredPosition.x - firstPageX;
 			// Lerping with pullStrength times frame time eases the content toward the page; no
 			// pull happens while dragging so the ScrollRect moves freely.
 			pos.x = Mathf.Lerp(pos.x, -targetX, pullStrength * Time.unscaledDeltaTime);

@@ -427,11 +427,11 @@ public class WorldObjectsController : MonoBehaviour
     void SpawnWorldObject(int availableWorldObjectIndex)
     {
         WorldObject desc = worldObjects[availableWorldObjectIndex];
-        WorldObjectController handle = desc.worldObject;
+        WorldObjectController prefab = desc.worldObject;
         CooldownGroup cooldown = cooldownGroups[desc.cooldownGroupId];
 
         // The pooled object is spawned at zero; its lane placement is left to SetPaths.
-        GameObject obj = SimplePool.Spawn(handle.gameObject, Vector3.zero);
+        GameObject obj = SimplePool.Spawn(prefab.gameObject, Vector3.zero);
 
         WorldObjectController controller = obj.GetComponent<WorldObjectController>();
 
