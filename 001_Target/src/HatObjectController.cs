@@ -38,9 +38,7 @@ public class HatObjectController : MonoBehaviour
 		// Runs only once; containerTranslation being set means the hat is already spawned.
 		if (containerTranslation == null)
 		{
-			var families = transform.parent.GetComponentsInChildren<Transform>();
-
-			foreach(Transform trans in families)
+			foreach(Transform trans in transform.parent.GetComponentsInChildren<Transform>())
 			{
 				if (trans.name == "jnt_hat")
 				{

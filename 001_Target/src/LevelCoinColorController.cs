@@ -25,15 +25,13 @@ public class LevelCoinColorController : MonoBehaviour
 	/// </summary>
 	public static Color GetCoinColor()
 	{
-		int index = LevelManager.currentLevelIndex;
-		int clampedIndex = Mathf.Clamp(index, 0, INSTANCE.coinColors.Count - 1);
+		int clampedIndex = Mathf.Clamp(LevelManager.currentLevelIndex, 0, INSTANCE.coinColors.Count - 1);
 		return INSTANCE.coinColors[clampedIndex];
 	}
 
 	public static Material GetCoinMaterial()
 	{
-		int index = LevelManager.currentLevelIndex;
-		int clampedIndex = Mathf.Clamp(index, 0, INSTANCE.coinMaterials.Count - 1);
+		int clampedIndex = Mathf.Clamp(LevelManager.currentLevelIndex, 0, INSTANCE.coinMaterials.Count - 1);
 		return INSTANCE.coinMaterials[clampedIndex];
 	}
 }

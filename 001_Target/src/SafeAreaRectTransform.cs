@@ -85,7 +85,7 @@ public class SafeAreaRectTransform : MonoBehaviour
     {
         // Width over height, times 100, rounded. 1920x1080 gives 178, which matches neither case,
         // so offsets are cleared. Only the exact values 217 and 46 get insets.
-        currentRatio = Mathf.RoundToInt((((float)Screen.width) / ((float)Screen.height)) * 100);
+        currentRatio = Mathf.RoundToInt((float)Screen.width / Screen.height * 100);
 
         if (currentRatio == 217)
         {

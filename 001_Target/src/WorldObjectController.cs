@@ -122,7 +122,6 @@ public class WorldObjectController : MonoBehaviour
         bool _isHitting = false;
         VerticalPath _activePath = PlayerController.GetActiveVerticalPath();
         HorizontalPath _activeHorPath = PlayerController.GetActiveHorizontalPath();
-        HorizontalPath _trueActiveHorPath = PlayerController.GetTrueActiveHorizontalPath();
 
         if (pathCoverage == PathCoverage.dynamicCoverage || pathCoverage == PathCoverage.fullDynamicCoverage)
         {

@@ -32,10 +32,9 @@ public class WorldObjectHeightSkinController : MonoBehaviour
             {
                 set = true;
                 
-                int index = (int)wo.verticalPath;
                 // materials must have an entry for every VerticalPath value, indexed down = 0,
                 // neutral = 1, up = 2.
-                meshRender.material = materials[index];
+                meshRender.material = materials[(int)wo.verticalPath];
             }
         }
     }

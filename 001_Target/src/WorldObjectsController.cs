@@ -212,8 +212,7 @@ public class WorldObjectsController : MonoBehaviour
         if (pausedSpawning)
             return;
 
-        float _traveledForwardDistance = PlayerController.GetTraveldForwardDistance();
-        globalSpawnTimer += _traveledForwardDistance;
+        globalSpawnTimer += PlayerController.GetTraveldForwardDistance();
         
         if (globalSpawnTimer > globalSpawnTime)
         {
@@ -338,8 +337,6 @@ public class WorldObjectsController : MonoBehaviour
             foreach (int index in availableWorldObjectIndexes)
             {
                 WorldObject worldObject = worldObjects[index];
-                CooldownGroup cooldown = cooldownGroups[worldObject.cooldownGroupId];
-
                 // match cluster id
                 if (worldObject.clusterSpawnId - 1 == clusterSpawnId)
                 {
@@ -484,8 +481,7 @@ public class WorldObjectsController : MonoBehaviour
         int prevention = desc.preventionGroupId - 1;
         if (prevention >= 0 && prevention < preventionGroups.Length)
         {
-            PreventionGroup preventGroup = preventionGroups[prevention];
-            preventGroup.Set();
+            preventionGroups[prevention].Set();
         }
 
         activeWorldObjects.Add(controller);

@@ -182,7 +182,7 @@ namespace SolreVio.SoundControl
 					}
 				}
 
-				player = PlayMusicInternal (track, activeLayers, crossFadeTime);
+				PlayMusicInternal (track, activeLayers, crossFadeTime);
 
 				// The new player already has the requested layer pattern, so no second fill call
 				// is needed.
