@@ -9,7 +9,6 @@ public class LauncherController : MonoBehaviour
 	IEnumerator Start()
 	{
 		SaveDataController.Load();
-		// Caps the frame rate, then waits three real seconds before loading the main scene.
 		Application.targetFrameRate = 30;
 		yield return new WaitForSecondsRealtime(3.0f);
 		UILoadingController.LoadScene("Main", Constants.GetLevelName(Constants.LevelNameIndex.main), false);

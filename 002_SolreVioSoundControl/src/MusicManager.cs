@@ -256,8 +256,6 @@ namespace SolreVio.SoundControl
 		{
 			for (int i = 0; i < musicTrackPlayers.Count; i++)
 			{
-				// Returns the first match; tracks share a depth with no duplicates only while each
-				// depth holds one active track.
 				if (musicTrackPlayers[i].activeTrack == track)
 				{
 					return musicTrackPlayers[i];

@@ -213,7 +213,6 @@ namespace SolreVio.SoundControl
 		/// </summary>
 		protected void UpdateSource ()
 		{
-			// The three factors multiply; for example track 0.5, layer 1 and base 0.8 give 0.4.
 			audioSource.volume = trackVolume * layerVolume * track.volume;
 		}
 		#endregion

@@ -18,7 +18,6 @@ namespace EvmeLin.Target
         /// </summary>
         public Target()
         {
-            // The parameterless form leaves searchEverywhere false.
             searchEverywhere = false;
         }
 
@@ -27,7 +26,6 @@ namespace EvmeLin.Target
         /// </summary>
         public Target(bool searchEverywhere)
         {
-            // Passing true opts in explicitly.
             this.searchEverywhere = searchEverywhere;
         }
 
