@@ -249,11 +249,6 @@ public class PlayerController : MonoBehaviour
         return _nearest;
     }
 
-    public static HorizontalPath GetTrueActiveHorizontalPath()
-    {
-        return INSTANCE.playerState.activeHorizontalPath;
-    }
-
     public static float GetHorizontalPathOffset(HorizontalPath path)
     {
         if (path == HorizontalPath.left)

@@ -170,7 +170,7 @@ public static class Program
 		if (PlayerController.INSTANCE != null)
 		{
 			PlayerState state = PlayerController.INSTANCE.playerState;
-			lines.Add("run: coins " + state.coins + ", distance " + Mathf.Round(state.distance) + ", lane " + PlayerController.GetTrueActiveHorizontalPath() + ", height " + PlayerController.GetActiveVerticalPath());
+			lines.Add("run: coins " + state.coins + ", distance " + Mathf.Round(state.distance) + ", lane " + state.activeHorizontalPath + ", height " + PlayerController.GetActiveVerticalPath());
 		}
 
 		return string.Join("\n", lines);
